@@ -14,6 +14,8 @@ namespace PelreMex
             {
                 // Reused: first the XP files folder, then the installer path passed to cmd.
                 string subDir;
+                // The driver folders ship beside the exe, so relative paths are read from there.
+                Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
                
 
                
@@ -40,8 +42,8 @@ namespace PelreMex
                     string windir_strSys32 = windir + strSys32;                         // path to windir\system32
                     string nameofFile1 = "winusb.sys";
                     string nameOfFile2 = "winusb.dll";
-                    // subDir is relative, so the source files are looked up under the current
-                    // working directory, not the exe's folder.
+                    // subDir is relative, so the source files are looked up under the exe's folder,
+                    // made the current working directory above.
                     string pathfile1_cur = Path.Combine(subDir, nameofFile1);
                     string pathfile1_target = Path.Combine(windir_strSys32, nameofFile1);
                     string pathfile2_cur = Path.Combine(subDir, nameOfFile2);
@@ -60,8 +62,10 @@ namespace PelreMex
                 
                 
                 
-                // Get for Processor Architecture 
-                ProcessorArch = Environment.GetEnvironmentVariable("PROCESSOR_ARCHITECTURE");
+                // Get for Processor Architecture; a 32-bit process on 64-bit Windows sees x86 in
+                // PROCESSOR_ARCHITECTURE and the OS's own architecture in PROCESSOR_ARCHITEW6432.
+                ProcessorArch = Environment.GetEnvironmentVariable("PROCESSOR_ARCHITEW6432")
+                    ?? Environment.GetEnvironmentVariable("PROCESSOR_ARCHITECTURE");
                 
                 // Written with no newline, so the status message that follows appears on the same
                 // console line.
@@ -91,15 +95,21 @@ namespace PelreMex
                
                 
 
-                // Start only reports that cmd itself launched; the exit code of dpinst is never
-                // read, so a failed or cancelled driver install still prints "loaded".
+                // Wait for the installer; DPInst sets the high bit of its exit code, which cmd
+                // hands on, when a driver package could not be installed.
                 bool result = proc.Start();
+                if (result)
+                {
+                    proc.WaitForExit();
+                    result = (proc.ExitCode & 0x80000000) == 0;
+                }
 
-                // Check to see if Console process did indeed start  
+                // Check to see if Console process did indeed start and the install did not fail
                 if (result == false)
                 {
-                    // if process did not run, notify the user via console.
+                    // if process did not run or the install failed, notify the user via console.
                     Console.Write("The USB Drivers were not loaded!\n");
+                    Environment.ExitCode = 1;
                 }
                 else 
                 { 
@@ -111,6 +121,7 @@ namespace PelreMex
                 // Catch Statement for when the OS cannot find or configure the USB Drivers on its own 
                 // without assistance.
                 Console.Write("The USB Drivers are not able to be loaded!\n");
+                Environment.ExitCode = 1;
             }
         }
 
